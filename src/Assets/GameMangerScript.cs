@@ -336,9 +336,10 @@ public class GameManager : MonoBehaviour
 			Debug.Log ("Level Up!");
 			
 			LevelUpPopUp levelUpPopUp = new LevelUpPopUp(Localization.Text("Level-Up-Headline"), 
-			                                             Localization.Text("Level-Up-Text"), player.LatestLevelledAttrib, player.Level);
+			                                             Localization.Text("Level-Up-Text"), player.LatestLevelledAttrib, player.Level, null);
 			
 			PopUpBuilder.pB.Open(levelUpPopUp);
+			player.levelUp = false;
 		}
 
 		player.CurrentMissionComplete = false;
@@ -504,7 +505,7 @@ public class GameManager : MonoBehaviour
 	
 	public void ViewAnswers()
 	{
-		if (GameManager.iGM.player.CurrentMission.currentQuestion.questionType == QuestionType.multipleChoice)
+		if (GameManager.iGM.player.CurrentMission.currentQuestion.questionType == Question.QuestionType.MultipleChoice)
 		{
 			//Set the variables for the animation
 			for(int i = 0; i < missionAnswerMenu.AnsweredWrong.Length; i++)

@@ -283,7 +283,7 @@ public class Player {
 		}
 		else if(Level == 40)
 		{
-			AchievementHandler.iAH.RegisterAchievement(AchievementType.AgentTitleThree);				
+			AchievementHandler.iAH.RegisterAchievement(AchievementType.AgentTitleFour);				
 		}
 	}
 	

@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class Library
+{
+	public int id;
+	public string name;
+}
