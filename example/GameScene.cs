@@ -60,20 +60,19 @@ public static class GameScene
 		FingerGestures.EndDrag();
 	}
 
-	// The last frame in draw order: labels, textures and numbered controls. A label or texture drawn just before
-	// or after a control (no other control between them), inside it and not much taller, is printed with it.
+	// The last frame in draw order: labels, textures and numbered controls. A label or texture is printed with
+	// the control drawn just before or after it, when it and all drawn between them lie inside that control.
 	public static string Print()
 	{
 		List<GUIItem> items = Host.Drawn;
 		Dictionary<GUIItem, GUIItem> owner = new Dictionary<GUIItem, GUIItem>();
 		for (int i = 0; i < items.Count; i++)
 		{
-			GUIItem item = items[i];
-			if (item.Number >= 0 || item.Layout || (item.Kind == "label" && string.IsNullOrWhiteSpace(item.Text)))
+			if (items[i].Number >= 0 || items[i].Layout || (items[i].Kind == "label" && string.IsNullOrWhiteSpace(items[i].Text)))
 				continue;
 			foreach (int c in new[] { items.FindLastIndex(i, i + 1, x => x.Number >= 0), items.FindIndex(i, x => x.Number >= 0) })
-				if (c >= 0 && !items[c].Layout && items[c].Rect.Contains(item.Rect.center) && item.Rect.height <= items[c].Rect.height * 1.5f)
-					owner[item] = items[c];
+				if (c >= 0 && items.GetRange(Math.Min(c + 1, i), Math.Abs(c - i)).TrueForAll(x => Inside(x, items[c])))
+					owner[items[i]] = items[c];
 		}
 
 		StringBuilder screen = new StringBuilder("--- " + Time.time.ToString("0.0") + " s ---\n");
@@ -102,6 +101,11 @@ public static class GameScene
 			}
 		}
 		return screen.ToString();
+	}
+
+	static bool Inside(GUIItem item, GUIItem control)
+	{
+		return !control.Layout && !item.Layout && control.Rect.Contains(item.Rect.center) && item.Rect.height <= control.Rect.height * 1.5f;
 	}
 
 	static string Describe(GUIItem item)
