@@ -21,7 +21,7 @@ public class AchievementHandler : MonoBehaviour
 	public Achievement getAchievement(int id)
 	{
 		AchievementType type = (AchievementType)id;
-		return new Achievement(type, Localization.Text("achievement-" + type + "-title"), Localization.Text("achievement-" + type + "-text"),
+		return new Achievement(Localization.Text("achievement-" + type + "-title"), Localization.Text("achievement-" + type + "-text"),
 			id < Icons.Count ? Icons[id] : null);
 	}
 
