@@ -52,7 +52,7 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void AMissionIsCompleteFromSixtyPercentRight()
+	public void AMissionIsCompleteFromSixtyPercentRightInEachPlay()
 	{
 		using (Play play = new Play())
 		{
@@ -63,7 +63,9 @@ public class RuleTests
 			play.Wait(0.1f);
 			Assert.Contains("MISSION FULDFØRT", play.Screen);
 
-			mission = Start(play, 5);
+			// The same mission played again, reset as SelectNewMission does: only this play's answers count.
+			play.GM.player.CurrentMissionComplete = false;
+			mission.ResetQuestions();
 			foreach (bool right in new[] { true, false, false, false, true })
 				mission.Advance(right);
 			Assert.False(play.GM.player.CurrentMissionComplete);

@@ -268,6 +268,7 @@ public class Mission
 	public void ResetQuestions()
 	{
 		questionsAnswered = 0;
+		questionsAnsweredCorrectly = 0;
 		
 		if(Questions.Count > 0)
 		{
