@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -29,6 +31,33 @@ public class LoginTests
 			Assert.Equal(3, play.GM.Missions.Count);
 			Assert.All(play.GM.Missions, m => Assert.Equal(5, m.Questions.Count));
 			Assert.Contains(4, play.GM.player.achievementIDs);
+		}
+	}
+
+	[Fact]
+	public void J2_AnAgentWhoseLibraryHasNoMissionsChoosesAnother()
+	{
+		using (Play play = new Play())
+		{
+			play.ServerLibrary(1, 3);
+			TextWriter console = Console.Error;
+			StringWriter log = new StringWriter();
+			Console.SetError(log);
+			try
+			{
+				play.Login("anna01", "bog123");
+			}
+			finally
+			{
+				Console.SetError(console);
+			}
+			Assert.DoesNotContain("Exception", log.ToString());
+			Assert.Contains("INGEN MISSIONER", play.Screen);
+			play.Click("VÆLG BIBLIOTEK");
+			play.Click("AARHUS HOVEDBIBLIOTEK");
+			play.Click("NÆSTE");
+			Assert.Equal(3, play.GM.Missions.Count);
+			Assert.Equal(1, play.ServerPlayer(1).GetProperty("library").GetInt32());
 		}
 	}
 

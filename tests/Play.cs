@@ -75,6 +75,13 @@ public sealed class Play : IDisposable
 			return JsonDocument.Parse(client.GetStringAsync(url + "players/" + id + "/").Result).RootElement;
 	}
 
+	// Changes the player's library on the server, as the library menu's save does.
+	public void ServerLibrary(int id, int library)
+	{
+		using (HttpClient client = new HttpClient())
+			client.PostAsync(url + "players/" + id + "/library/", new FormUrlEncodedContent(new[] { new System.Collections.Generic.KeyValuePair<string, string>("library", library.ToString()) })).Result.EnsureSuccessStatusCode();
+	}
+
 	// Logs in as Anna and opens the mission screen of the first mission that is wanted, taking new missions till then.
 	public void StartMission(Predicate<Mission> wanted)
 	{

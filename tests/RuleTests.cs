@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using Xunit;
 
 // The rules the jobs rest on, played on the scene's first avatar without logging in.
@@ -57,9 +58,13 @@ public class RuleTests
 		using (Play play = new Play())
 		{
 			Mission mission = Start(play, 5);
+			play.GM.player.achievementVals.currentMissionStreak = 4;
 			foreach (bool right in new[] { true, false, true, false, true })
 				mission.Advance(right);
 			Assert.True(play.GM.player.CurrentMissionComplete);
+			Assert.Equal(1, play.GM.player.Level);
+			Assert.Contains((int)AchievementType.FirstMission, play.GM.player.achievementIDs);
+			Assert.Contains((int)AchievementType.FiveInARow, play.GM.player.achievementIDs);
 			play.Wait(0.1f);
 			Assert.Contains("MISSION FULDFØRT", play.Screen);
 
@@ -89,11 +94,15 @@ public class RuleTests
 			player.AddXP();
 			Assert.Equal(3, player.Level);
 			Assert.True(player.levelUp);
+			Assert.DoesNotContain((int)AchievementType.FirstMission, player.achievementIDs);
 
 			player.Level = 39;
 			player.Experience = (int)player.nextLevelXp;
+			player.Strength = player.Agility = player.Appearance = player.Brain = 14;
 			player.AddXP();
 			Assert.Equal(40, player.Level);
+			Assert.Contains(player.achievementIDs, id => id == (int)AchievementType.Strength15 || id == (int)AchievementType.Agility15
+				|| id == (int)AchievementType.Appearance15 || id == (int)AchievementType.Brains15);
 			Assert.Equal("SUPERAGENT", player.AgentTitle);
 			Assert.Contains((int)AchievementType.AgentTitleFour, player.achievementIDs);
 			Assert.DoesNotContain((int)AchievementType.AgentTitleThree, player.achievementIDs);
@@ -122,7 +131,7 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void NewMissionsAreChosenByWeightAndNeverTheSameTwice()
+	public async Task NewMissionsAreChosenByWeightAndNeverTheSameTwice()
 	{
 		using (Play play = new Play())
 		{
@@ -139,6 +148,11 @@ public class RuleTests
 				chosen[play.GM.player.CurrentMission.Id]++;
 			}
 			Assert.True(chosen[1] > chosen[2] && chosen[2] > chosen[3] && chosen[3] > 0);
+
+			play.GM.Enemies.RemoveAll(e => e != play.GM.enemy);
+			Task select = Task.Run(play.GM.SelectNewMission);
+			Assert.Same(select, await Task.WhenAny(select, Task.Delay(5000)));
+			Assert.Same(play.GM.Enemies[0], play.GM.enemy);
 		}
 	}
 

@@ -314,7 +314,7 @@ public class GameManager : MonoBehaviour
 
 		int rand2 = UnityEngine.Random.Range(0, Enemies.Count);
 		
-		if(player.CurrentMission != null)
+		if(player.CurrentMission != null && Enemies.Count != 1)
 		{
 			while (player.CurrentMission.EnemyId == Enemies[rand2].Id)
 			{
@@ -398,9 +398,12 @@ public class GameManager : MonoBehaviour
 
 				yield return StartCoroutine(DjangoHandler.GetQuestionsForAllMissions());
 
-				SelectNewMission();
+				if(Missions.Count != 0)
+				{
+					SelectNewMission();
 
-				popUpBuilder.Close();
+					popUpBuilder.Close();
+				}
 			}
 			else
 				{

@@ -23,7 +23,7 @@ public class AvatarCreationMenu  {
 
 		
 		//Title box
-		GuiStyleContainer.DrawGradedBox(1, 1-keyboardHeight, 97, 10.5f, false);
+		GuiStyleContainer.DrawGradedBox(1, 1-keyboardHeight*100, 97, 10.5f, false);
 		
 		if(!TouchScreenKeyboard.visible)
 			GuiStyleContainer.DrawTitle("Avatar-creation-Title");
@@ -32,10 +32,10 @@ public class AvatarCreationMenu  {
 		DrawPortrait();
 
 		//The big box around the avatar
-		GuiStyleContainer.DrawGradedBox(1, 25.5f-keyboardHeight, 97, 64, false);
+		GuiStyleContainer.DrawGradedBox(1, 25.5f-keyboardHeight*100, 97, 64, false);
 
 		//the small box above the avatar
-		GuiStyleContainer.DrawGradedBox(1, 12-keyboardHeight, 97, 13, false);
+		GuiStyleContainer.DrawGradedBox(1, 12-keyboardHeight*100, 97, 13, false);
 		
 		DrawTextField();	
 		
@@ -56,13 +56,13 @@ public class AvatarCreationMenu  {
 
 	public void DrawPortrait()
 	{
-		Graphics.DrawTexture(new Rect(Screen.width*0.18f, Screen.height*0.30f-Screen.height*keyboardHeight/100, 
+		Graphics.DrawTexture(new Rect(Screen.width*0.18f, Screen.height*0.30f-Screen.height*keyboardHeight, 
 		                              Screen.width*0.62f, Screen.height*0.52f), GameManager.iGM.player.AvatarHead);
 	}
 
 	public void AgentName()
 	{				
-		Rect YourAgentName = new Rect(Screen.width*1/100, Screen.height * 12.5f/100-Screen.height*keyboardHeight/100, 
+		Rect YourAgentName = new Rect(Screen.width*1/100, Screen.height * 12.5f/100-Screen.height*keyboardHeight, 
 		                              Screen.width*97/100, Screen.height*10/100);
 
 		GUI.Label(YourAgentName, Localization.Text("agent-creation-agent") + GameManager.iGM.player.Name, FontManager.iFM.BigFont_Centered_White);

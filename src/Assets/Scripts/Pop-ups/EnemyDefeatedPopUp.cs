@@ -24,7 +24,7 @@ public class EnemyDefeatedPopUp : PopUp {
 		GUI.Label (new Rect (Screen.width * 0.2f, Screen.height * 0.6f, Screen.width * 0.6f, Screen.height * 0.1f), "+" + exp.ToString(), FontManager.iFM.BigFont_Right_White);
 		GUI.DrawTexture (new Rect (Screen.width * 0.18f, Screen.height * 0.625f, Screen.height * 0.05f, Screen.height * 0.05f), GuiStyleContainer.iGCM.ExpIcon);
 	
-		GuiStyleContainer.DrawButton (20, 70, 60, 10, ButtonColor.grey, PopUpBuilder.pB.Close, true);
+		DrawSingleButton ();
 		
 		GUI.Label (new Rect (Screen.width * 0.35f, Screen.height * 0.7f, Screen.width * 0.3f, Screen.height * 0.1f), "Ok", FontManager.iFM.BigFont_Centered_White);
 	}

@@ -24,7 +24,7 @@ public class ExtendedPopUp : PopUp {
 		GUI.Label(new Rect(Screen.width * 0.2f, Screen.height * 0.35f, Screen.width * 0.6f, Screen.height * 0.1f),headline, FontManager.iFM.BigFont_Centered_White);
 		GUI.Label(new Rect(Screen.width * 0.2f, Screen.height * 0.425f, Screen.width * 0.6f, Screen.height * 0.1f),message, FontManager.iFM.SmallFont_Centered_White);
 		if(killedEnemy){
-			GUI.Label(new Rect(Screen.width * 0.2f, Screen.height * 0.5f, Screen.width * 0.6f, Screen.height * 0.1f), message, FontManager.iFM.SmallFont_Centered_White);
+			GUI.Label(new Rect(Screen.width * 0.2f, Screen.height * 0.5f, Screen.width * 0.6f, Screen.height * 0.1f), "+" + expGained.ToString(), FontManager.iFM.SmallFont_Centered_White);
 		}
 		
 		Graphics.DrawTexture(new Rect(Screen.width * 0.3f, Screen.height * 0.54f, Screen.width * 0.4f, Screen.height * 0.1f), PopUpBuilder.pB.PopupOkTexture, 16, 16, 16, 16);

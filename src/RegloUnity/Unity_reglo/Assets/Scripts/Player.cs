@@ -188,17 +188,17 @@ public class Player {
 				LatestLevelledAttrib = Localization.Text("level-up-strength"); 
 				Strength 	+= 2;
 				
-				if(Strength == 15)
+				if(Strength >= 15)
 				{
 					AchievementHandler.iAH.RegisterAchievement(AchievementType.Strength15);	
 				}
 				
-				if(Strength == 20)
+				if(Strength >= 20)
 				{
 					AchievementHandler.iAH.RegisterAchievement(AchievementType.Strength20);	
 				}
 				
-				if(Strength == 35)
+				if(Strength >= 35)
 				{
 					AchievementHandler.iAH.RegisterAchievement(AchievementType.Strength35);	
 				}
@@ -209,17 +209,17 @@ public class Player {
 				LatestLevelledAttrib = Localization.Text("level-up-Agility"); 
 				Agility 	+= 2;	
 				
-				if(Agility == 15)
+				if(Agility >= 15)
 				{
 					AchievementHandler.iAH.RegisterAchievement(AchievementType.Agility15);	
 				}
 				
-				if(Agility == 20)
+				if(Agility >= 20)
 				{
 					AchievementHandler.iAH.RegisterAchievement(AchievementType.Agility20);	
 				}
 				
-				if(Agility == 35)
+				if(Agility >= 35)
 				{
 					AchievementHandler.iAH.RegisterAchievement(AchievementType.Agility35);	
 				}
@@ -230,17 +230,17 @@ public class Player {
 				LatestLevelledAttrib = Localization.Text("level-up-Appearance"); 
 				Appearance 	+= 2;
 				
-				if(Appearance == 15)
+				if(Appearance >= 15)
 				{
 					AchievementHandler.iAH.RegisterAchievement(AchievementType.Appearance15);	
 				}
 				
-				if(Appearance == 20)
+				if(Appearance >= 20)
 				{
 					AchievementHandler.iAH.RegisterAchievement(AchievementType.Appearance20);	
 				}
 				
-				if(Appearance == 35)
+				if(Appearance >= 35)
 				{
 					AchievementHandler.iAH.RegisterAchievement(AchievementType.Appearance35);	
 				}
@@ -251,17 +251,17 @@ public class Player {
 				LatestLevelledAttrib = Localization.Text("level-up-Brains");	
 				Brain 	  	+= 2;
 				
-				if(Brain == 15)
+				if(Brain >= 15)
 				{
 					AchievementHandler.iAH.RegisterAchievement(AchievementType.Brains15);	
 				}
 				
-				if(Brain == 20)
+				if(Brain >= 20)
 				{
 					AchievementHandler.iAH.RegisterAchievement(AchievementType.Brains20);	
 				}
 				
-				if(Brain == 35)
+				if(Brain >= 35)
 				{
 					AchievementHandler.iAH.RegisterAchievement(AchievementType.Brains35);	
 				}
@@ -296,8 +296,11 @@ public class Player {
 		{
 			Level ++;
 			levelUp = true;
-			numMissions ++;
 			LevelUp();
+		}
+		if(CurrentMissionComplete)
+		{
+			numMissions ++;
 			if(numMissions == 1)
 			{
 				AchievementHandler.iAH.RegisterAchievement(AchievementType.FirstMission);	
@@ -394,7 +397,7 @@ public class AchievementValues
 		set
 		{
 			_currentMissionStreak = value;
-			if(_currentMissionStreak > 5)
+			if(_currentMissionStreak >= 5)
 			{
 				AchievementHandler.iAH.RegisterAchievement(AchievementType.FiveInARow);	
 			}

@@ -117,7 +117,7 @@ public class SelectAvatarMenu{
 			
 		}else{
 			Debug.Log (GameManager.iGM.Players.Count+ " at time "+ Time.time);
-			float xLeftStartPos = midPoint - (midWidth + width) * (GameManager.iGM.Players.Count* 0.5f - 1);
+			float xLeftStartPos = midPoint - midWidth * (GameManager.iGM.Players.Count - 1) * 0.5f;
 			for(int i = 0; i<GameManager.iGM.Players.Count; i++){
 				
 				if(i == currentlySelectAvatar){
