@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -79,7 +80,7 @@ public sealed class Play : IDisposable
 	public void ServerLibrary(int id, int library)
 	{
 		using (HttpClient client = new HttpClient())
-			client.PostAsync(url + "players/" + id + "/library/", new FormUrlEncodedContent(new[] { new System.Collections.Generic.KeyValuePair<string, string>("library", library.ToString()) })).Result.EnsureSuccessStatusCode();
+			client.PostAsync(url + "players/" + id + "/library/", new FormUrlEncodedContent(new[] { new KeyValuePair<string, string>("library", library.ToString()) })).Result.EnsureSuccessStatusCode();
 	}
 
 	// Logs in as Anna and opens the mission screen of the first mission that is wanted, taking new missions till then.
