@@ -294,7 +294,7 @@ public class GameManager : MonoBehaviour
 		{
 			while(player.CurrentMission.Id == Missions[currentMission].Id)
 			{
-				rand = rand = UnityEngine.Random.Range(1, total+1);
+				rand = UnityEngine.Random.Range(1, total+1);
 				
 				
 				cumWeight = 0;

@@ -142,8 +142,7 @@ public class Mission
 	//
 	public void SetUp()
 	{
-		int x 								= GameManager.iGM.player.Level;
-		GameManager.iGM.enemy.EnemyHealth 	= 100 + x;
+		GameManager.iGM.enemy.EnemyHealth 	= 100 + GameManager.iGM.player.Level;
 	}
 	
 	// ---------------------------------
@@ -173,7 +172,7 @@ public class Mission
 			PopUp p;
 			
 			// WON
-			if((float)questionsAnsweredCorrectly/(float)Questions.Count >= 0.6f)
+			if((float)questionsAnsweredCorrectly/Questions.Count >= 0.6f)
 			{
 				GameManager.iGM.player.CurrentMissionComplete = true;
 				GameManager.iGM.player.AddXP();

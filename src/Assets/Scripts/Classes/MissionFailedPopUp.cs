@@ -7,7 +7,6 @@ public class MissionFailedPopUp : PopUp
 		private int score;
 		private int exp;
 
-		private static Action ah;
 
 		public MissionFailedPopUp (string headline)
 		{

@@ -109,27 +109,27 @@ public class FontManager : MonoBehaviour
 		Debug.Log("Screen.height=" + Screen.height);
 		
 		// VERYSMALL WHITE FONTS (SIZE 20)
-		VerySmallFont_Left_White.font	 				= (Font)Resources.Load(verysmall) as Font;
-		VerySmallFont_Centered_White.font				= (Font)Resources.Load(verysmall) as Font;
+		VerySmallFont_Left_White.font	 				= Resources.Load(verysmall) as Font;
+		VerySmallFont_Centered_White.font				= Resources.Load(verysmall) as Font;
 		
 		// SMALL WHITE AND BLACK FONTS (SIZE 25)
-		SmallFont_Left_White.font 						= (Font)Resources.Load(small) as Font;
-		SmallFont_Centered_White.font 					= (Font)Resources.Load(small) as Font;
+		SmallFont_Left_White.font 						= Resources.Load(small) as Font;
+		SmallFont_Centered_White.font 					= Resources.Load(small) as Font;
 		
-		SmallFont_Centered_Black.font 					= (Font)Resources.Load(small) as Font;
-		SmallFont_Left_Black.font 						= (Font)Resources.Load(small) as Font;
+		SmallFont_Centered_Black.font 					= Resources.Load(small) as Font;
+		SmallFont_Left_Black.font 						= Resources.Load(small) as Font;
 		
-		SmallFont_Centered_Black_WhiteBG.font			= (Font)Resources.Load(small) as Font;
+		SmallFont_Centered_Black_WhiteBG.font			= Resources.Load(small) as Font;
 		
-		SmallFont_Centered_Black_BlackBG.font			= (Font)Resources.Load(small) as Font;
+		SmallFont_Centered_Black_BlackBG.font			= Resources.Load(small) as Font;
 		
 		// BIG WHITE AND BLUE FONTS (SIZE 32)
-		BigFont_Left_White.font 						= (Font)Resources.Load(big) as Font;
-		BigFont_Left_Blue.font 							= (Font)Resources.Load(big) as Font;
-		BigFont_Right_White.font 						= (Font)Resources.Load(big) as Font;
-		BigFont_Centered_White.font						= (Font)Resources.Load(big) as Font;
+		BigFont_Left_White.font 						= Resources.Load(big) as Font;
+		BigFont_Left_Blue.font 							= Resources.Load(big) as Font;
+		BigFont_Right_White.font 						= Resources.Load(big) as Font;
+		BigFont_Centered_White.font						= Resources.Load(big) as Font;
 		
 		// HUGE CENTERED WHITE
-		HugeFont_Center_White.font 						= (Font)Resources.Load(huge) as Font;
+		HugeFont_Center_White.font 						= Resources.Load(huge) as Font;
 	}
 }

@@ -9,7 +9,6 @@ public class EnemyDefeatedPopUp : PopUp {
 	
 	public EnemyDefeatedPopUp(string headline, int score, int exp, Action action){
 		this.headline = headline;
-		base.message = message;
 		this.score = score;
 		this.exp = exp;
 		CurrentAction = action;

@@ -5,7 +5,6 @@ using System;
 public class HelpPopUp : PopUp {
 	
 	public string helpText;
-	private static Action ac;
 	
 	//Constructor
 	public HelpPopUp(string helpText){

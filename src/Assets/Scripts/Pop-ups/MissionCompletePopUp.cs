@@ -11,7 +11,6 @@ public class MissionCompletePopUp : PopUp
     public MissionCompletePopUp(string headline, int score, int exp, Action action)
     {
         this.headline = headline;
-        this.message = message;
         this.score = score;
         this.exp = exp;
         this.CurrentAction = action;
