@@ -3,7 +3,7 @@ using Xunit;
 public class LeagueTests
 {
 	[Fact]
-	public void J14_TheLocalAndNationalTopTenAndTheAgentsRank()
+	public void TheLocalAndNationalTopTenAndTheAgentsRank()
 	{
 		using (Play play = new Play())
 		{

@@ -6,7 +6,7 @@ using Xunit;
 public class LoginTests
 {
 	[Fact]
-	public void J2_ARegisteredAgentReachesTheMainMenuWithWhatTheServerHolds()
+	public void ARegisteredAgentReachesTheMainMenuWithWhatTheServerHolds()
 	{
 		using (Play play = new Play())
 		{
@@ -35,7 +35,7 @@ public class LoginTests
 	}
 
 	[Fact]
-	public void J2_AnAgentWhoseLibraryHasNoMissionsChoosesAnother()
+	public void AnAgentWhoseLibraryHasNoMissionsChoosesAnother()
 	{
 		using (Play play = new Play())
 		{
@@ -62,7 +62,7 @@ public class LoginTests
 	}
 
 	[Fact]
-	public void J3_AWrongPasswordKeepsTheUserOnTheLoginScreen()
+	public void AWrongPasswordKeepsTheUserOnTheLoginScreen()
 	{
 		using (Play play = new Play())
 		{
@@ -75,7 +75,7 @@ public class LoginTests
 	}
 
 	[Fact]
-	public void J3_AnUnreachableServerIsAFailedLoginToo()
+	public void AnUnreachableServerIsAFailedLoginToo()
 	{
 		using (Play play = new Play())
 		{
@@ -86,7 +86,7 @@ public class LoginTests
 	}
 
 	[Fact]
-	public void J4_ANewAgentChoosesAvatarNameAndLibraryAndIsCreated()
+	public void ANewAgentChoosesAvatarNameAndLibraryAndIsCreated()
 	{
 		using (Play play = new Play())
 		{

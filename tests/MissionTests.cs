@@ -5,7 +5,7 @@ using Xunit;
 public class MissionTests
 {
 	[Fact]
-	public void J6_TheMissionScreenShowsTheMissionAndANewMissionIsAskedFor()
+	public void TheMissionScreenShowsTheMissionAndANewMissionIsAskedFor()
 	{
 		using (Play play = new Play())
 		{
@@ -30,7 +30,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void J7_TheQuestionItsHintAndTheCountdown()
+	public void TheQuestionItsHintAndTheCountdown()
 	{
 		using (Play play = new Play())
 		{
@@ -50,7 +50,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void J8_RightAndWrongMultipleChoiceAnswersPlayTheBattle()
+	public void RightAndWrongMultipleChoiceAnswersPlayTheBattle()
 	{
 		using (Play play = new Play())
 		{
@@ -78,7 +78,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void J9_ATypedAnswerIsCheckedWithoutCaseAndAnEmptyOneIsNotSent()
+	public void ATypedAnswerIsCheckedWithoutCaseAndAnEmptyOneIsNotSent()
 	{
 		using (Play play = new Play())
 		{
@@ -104,7 +104,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void J10_ACountdownThatRunsOutIsAWrongAnswer()
+	public void ACountdownThatRunsOutIsAWrongAnswer()
 	{
 		using (Play play = new Play())
 		{
@@ -119,7 +119,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void J11_ACompletedMissionGivesXpPointsAndLevelAndIsSaved()
+	public void ACompletedMissionGivesXpPointsAndLevelAndIsSaved()
 	{
 		using (Play play = new Play())
 		{
@@ -152,7 +152,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void J11_AFailedMissionIsFollowedByANewMission()
+	public void AFailedMissionIsFollowedByANewMission()
 	{
 		using (Play play = new Play())
 		{
@@ -169,7 +169,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void J12_AnEnemyDefeatedInAMissionGivesXpAndANewEnemy()
+	public void AnEnemyDefeatedInAMissionGivesXpAndANewEnemy()
 	{
 		using (Play play = new Play())
 		{
@@ -187,7 +187,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void J13_AnAchievementIsAnnouncedKeptOnTheServerAndListed()
+	public void AnAchievementIsAnnouncedKeptOnTheServerAndListed()
 	{
 		using (Play play = new Play())
 		{

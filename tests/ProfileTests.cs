@@ -3,7 +3,7 @@ using Xunit;
 public class ProfileTests
 {
 	[Fact]
-	public void J15_TheProfileChangesAgentNameAndLibraryShowsDeletesAndLogsOut()
+	public void TheProfileChangesAgentNameAndLibraryShowsDeletesAndLogsOut()
 	{
 		using (Play play = new Play())
 		{

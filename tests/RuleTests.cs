@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Xunit;
 
-// The rules the jobs rest on, played on the scene's first avatar without logging in.
+// The game's rules: missions, levels and achievements, played on the scene's first avatar without logging in.
 public class RuleTests
 {
 	static Mission NewMission(int id, int weight, int questions)

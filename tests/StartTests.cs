@@ -3,7 +3,7 @@ using Xunit;
 public class StartTests
 {
 	[Fact]
-	public void J1_TheLoginScreenIsInDanish()
+	public void TheLoginScreenIsInDanish()
 	{
 		using (Play play = new Play())
 		{
@@ -19,7 +19,7 @@ public class StartTests
 	}
 
 	[Fact]
-	public void J5_TheCreditsScrollWhenDraggedAndLeadBackToLogin()
+	public void TheCreditsScrollWhenDraggedAndLeadBackToLogin()
 	{
 		using (Play play = new Play())
 		{
@@ -38,7 +38,7 @@ public class StartTests
 	}
 
 	[Fact]
-	public void J16_BackButtonsGoBackThroughTheScreens()
+	public void BackButtonsGoBackThroughTheScreens()
 	{
 		using (Play play = new Play())
 		{
