@@ -1,4 +1,4 @@
-// Stand-in for JsonFx (named by MissionComplete.cs; no registry serves it): the reader member DjangoHandler calls,
+// Stand-in for JsonFx (named by MissionCompletePopUp.cs; no registry serves it): the reader member DjangoHandler calls,
 // handing on to System.Text.Json. The game's classes keep their data in public fields.
 using System.Text.Json;
 
